@@ -216,6 +216,7 @@ public class GameControl : MonoBehaviour
         ClearData();
         enemyTimer = 0;
         gameUITemp = Instantiate(gameUI, transform.position, Quaternion.identity) as GameObject;
+        gameUITemp.transform.parent = GameObject.Find("UI Root").transform;
         ChangePlayer();
         MusicControl.bgmCall = 1;
         MusicControl.audioOFF = false;
@@ -289,6 +290,7 @@ public class GameControl : MonoBehaviour
         Destroy(mainUITemp);
         Destroy(gameUITemp);
         Destroy(gameOverTemp);
+        Destroy(playerTemp);
 
         crystal.SetActive(true);
         crystalBroken.SetActive(false);
