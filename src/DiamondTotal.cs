@@ -13,6 +13,5 @@ public class DiamondTotal : MonoBehaviour {
 		// diamonds in brackets.
 		SoomlaManager.soomlaIns.GetDiamond(GameControl.getDiamond);
 		uiLabel.text = SoomlaManager.soomlaIns.CurrentDiamond() + " (+" + GameControl.getDiamond + ")";
-		SoomlaManager.soomlaIns.GetDiamond(GameControl.getDiamond);
 	}
 }
