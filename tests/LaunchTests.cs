@@ -14,7 +14,7 @@ public class LaunchTests
 		Host.Run(0.5f);
 		Assert.Null(Play.Find("Loading"));
 		Assert.NotNull(Play.Find("/UI Main(Clone)/Main Panel/Start"));
-		Assert.Single(Enumerable.Range(1, 6).Where(n => Play.Find("/Title Random(Clone)/Title 0" + n) != null));
+		Assert.Single(Enumerable.Range(1, 6), n => Play.Find("/Title Random(Clone)/Title 0" + n) != null);
 		Assert.Equal("0", Play.Text("Highest Score"));
 		Assert.Equal("60 min", Play.Text("Gift Time"));
 		Assert.Equal("20 min", Play.Text("Ads Time"));

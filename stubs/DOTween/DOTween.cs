@@ -1,7 +1,7 @@
 // Stand-in for DOTween (not DOTween's code): shakes and scaling of a Transform over scaled time.
 // A shake moves the value around its start by a random offset up to strength that fades out, and
-// puts the start back at the end; DOScale moves to the end value. Tweens of destroyed objects stop.
-using System;
+// puts the start back at the end; DOScale moves to the end value. Each tween takes its start value at
+// its first update, after the tweens made before it. Tweens of destroyed objects stop.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,7 +13,7 @@ namespace DG.Tweening
 		{
 			public Transform target;
 			public float duration, elapsed, strength;
-			public bool shake, position;
+			public bool shake, position, begun;
 			public Vector3 start, end;
 		}
 
@@ -23,17 +23,17 @@ namespace DG.Tweening
 
 		public static void DOShakePosition(this Transform target, float duration, float strength, int vibrato, float randomness, bool snapping)
 		{
-			tweens.Add(new Tween { target = target, duration = duration, strength = strength, shake = true, position = true, start = target.position });
+			tweens.Add(new Tween { target = target, duration = duration, strength = strength, shake = true, position = true });
 		}
 
 		public static void DOShakeScale(this Transform target, float duration, float strength, int vibrato, float randomness)
 		{
-			tweens.Add(new Tween { target = target, duration = duration, strength = strength, shake = true, start = target.localScale });
+			tweens.Add(new Tween { target = target, duration = duration, strength = strength, shake = true });
 		}
 
 		public static void DOScale(this Transform target, Vector3 endValue, float duration)
 		{
-			tweens.Add(new Tween { target = target, duration = duration, start = target.localScale, end = endValue });
+			tweens.Add(new Tween { target = target, duration = duration, end = endValue });
 		}
 
 		static void Tick()
@@ -45,6 +45,9 @@ namespace DG.Tweening
 					tweens.Remove(tween);
 					continue;
 				}
+				if (!tween.begun)
+					tween.start = tween.position ? tween.target.position : tween.target.localScale;
+				tween.begun = true;
 				tween.elapsed += Time.deltaTime;
 				float t = tween.duration > 0 ? Mathf.Clamp(tween.elapsed / tween.duration, 0, 1) : 1;
 				Vector3 value;
