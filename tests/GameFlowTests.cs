@@ -25,7 +25,7 @@ public class GameFlowTests
 		var player = GameObject.FindGameObjectWithTag("Player");
 		Assert.Equal("Player02(Clone)", player.name);
 		Assert.True(player.transform.position.y > 0);
-		Assert.Equal("Game BGM", Play.Main<AudioSource>().clip.name);
+		Assert.Equal("Game BGM", Play.MainCamera<AudioSource>().clip.name);
 		Host.Run(1);
 		Assert.Equal(-3f, player.transform.position.y, 1);
 		Assert.True(player.GetComponent<CircleCollider2D>().enabled);
@@ -57,7 +57,7 @@ public class GameFlowTests
 		Assert.Equal(2, PlayerPrefs.GetInt("Player01Trophy"));
 		Assert.Equal("105 (+5)", Play.Text("Diamond Total"));
 		Assert.Equal(105, PlayerPrefs.GetInt("Diamond"));
-		Assert.Equal("Game Over BGM", Play.Main<AudioSource>().clip.name);
+		Assert.Equal("Game Over BGM", Play.MainCamera<AudioSource>().clip.name);
 	}
 
 	[Theory]
@@ -123,7 +123,7 @@ public class GameFlowTests
 		Assert.Null(Play.Find("UI Game(Clone)"));
 		Assert.Null(GameObject.FindGameObjectWithTag("Player"));
 		Assert.NotNull(Play.Find("Crystal"));
-		Assert.Equal("Main BGM", Play.Main<AudioSource>().clip.name);
+		Assert.Equal("Main BGM", Play.MainCamera<AudioSource>().clip.name);
 		Play.Click("Start");
 		Host.Run(1.1f);
 		Assert.Single(Host.SceneObjects(), go => go.tag == "Player");
@@ -138,7 +138,7 @@ public class GameFlowTests
 		Assert.Equal(1, Play.Count("UI Quit(Clone)"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(AndroidBackButton.backButtonLock);
-		Assert.Equal(0, Play.Main<AudioSource>().volume, 2);
+		Assert.Equal(0, Play.MainCamera<AudioSource>().volume, 2);
 		Host.PressKey(KeyCode.Escape);
 		Host.Step();
 		Assert.Equal(1, Play.Count("UI Quit(Clone)"));

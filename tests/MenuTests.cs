@@ -78,7 +78,7 @@ public class MenuTests
 		PlayerPrefs.SetInt("HighestScore", 9);
 		PlayerPrefs.SetInt("CurrentPlayer", 4);
 		Host.LoadScene("Game");
-		Play.Main<GameControl>().setSaveClear = true;
+		Play.MainCamera<GameControl>().setSaveClear = true;
 		Host.Run(0.1f);
 		Assert.Equal("0", Play.Text("Highest Score"));
 		Assert.Equal(1, PlayerPrefs.GetInt("CurrentPlayer"));
@@ -88,7 +88,7 @@ public class MenuTests
 	public void TestTimerStartsTheWavesAtThatTick()
 	{
 		Play.Scene("Game");
-		Play.Main<GameControl>().setTestTimer = 300;
+		Play.MainCamera<GameControl>().setTestTimer = 300;
 		Host.Run(0.1f);
 		Play.Click("Start");
 		Host.Run(3);

@@ -58,7 +58,7 @@ static class Play
 
 	public static int Count(string name) { return Host.SceneObjects().Count(go => go.name == name && go.activeInHierarchy); }
 
-	public static T Main<T>() where T : Component { return Find("Main Camera").GetComponent<T>(); }
+	public static T MainCamera<T>() where T : Component { return Find("Main Camera").GetComponent<T>(); }
 
 	public static void Click(string name)
 	{

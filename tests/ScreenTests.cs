@@ -9,7 +9,7 @@ public class ScreenTests
 	{
 		Play.Scene("Game");
 		Host.Run(1.1f);
-		var source = Play.Main<AudioSource>();
+		var source = Play.MainCamera<AudioSource>();
 		Assert.Equal("Main BGM", source.clip.name);
 		Assert.Equal(1, source.volume);
 		MusicControl.audioOFF = true;
