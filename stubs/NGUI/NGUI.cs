@@ -75,7 +75,8 @@ public class UICamera : MonoBehaviour
 	/// <summary>The host's click on an object; false when it cannot be hit.</summary>
 	public static bool Click(GameObject target)
 	{
-		if (target == null || !target.activeInHierarchy || target.GetComponent<Collider2D>() == null || !target.GetComponent<Collider2D>().enabled)
+		var collider = target == null ? null : target.GetComponent<Collider2D>();
+		if (collider == null || !collider.enabled || !target.activeInHierarchy)
 			return false;
 		Host.SendAll(target, "OnClick");
 		return true;

@@ -31,8 +31,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public override string ToString() { return name; }
-
 		/// <summary>Clones the template's whole tree into the scene's root at the given position.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
@@ -254,8 +252,7 @@ namespace UnityEngine
 			{
 				if (parentTransform == null)
 					return localScale;
-				var s = parentTransform.lossyScale;
-				return new Vector3(s.x * localScale.x, s.y * localScale.y, s.z * localScale.z);
+				return Scale(parentTransform.lossyScale, localScale);
 			}
 		}
 
@@ -265,8 +262,7 @@ namespace UnityEngine
 			{
 				if (parentTransform == null)
 					return localPosition;
-				var s = parentTransform.lossyScale;
-				return parentTransform.position + new Vector3(s.x * localPosition.x, s.y * localPosition.y, s.z * localPosition.z);
+				return parentTransform.position + Scale(parentTransform.lossyScale, localPosition);
 			}
 			set
 			{
@@ -280,6 +276,8 @@ namespace UnityEngine
 				localPosition = new Vector3(Div(d.x, s.x), Div(d.y, s.y), Div(d.z, s.z));
 			}
 		}
+
+		static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 

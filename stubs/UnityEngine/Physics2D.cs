@@ -10,12 +10,12 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float mass = 1f;
 
-		/// <summary>Force adds force/mass over one fixed step of 0.02 s; Impulse adds force/mass.</summary>
+		/// <summary>A mass of 1. Force adds the force over one fixed step of 0.02 s; Impulse adds it
+		/// whole.</summary>
 		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
 		{
-			velocity += force * (mode == ForceMode2D.Force ? 0.02f / mass : 1f / mass);
+			velocity += force * (mode == ForceMode2D.Force ? 0.02f : 1f);
 		}
 	}
 

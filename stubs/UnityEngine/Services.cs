@@ -53,10 +53,9 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Orthographic: the view is 2 * orthographicSize high, centred on the camera.</summary>
+	/// <summary>Always orthographic: the view is 2 * orthographicSize high, centred on the camera.</summary>
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 
 		/// <summary>The active camera tagged MainCamera.</summary>
