@@ -48,7 +48,7 @@ public class DiamondTests
 	[Fact]
 	public void DoubleDiamondPaysTwo()
 	{
-		var player = Play.Game(key: "DoubleDiamond", value: 1);
+		Play.Game(key: "DoubleDiamond", value: 1);
 		Play.Spawn("Item/Diamond", 0, -3);
 		Host.Run(2.5f);
 		Assert.Equal(2, GameControl.getDiamond);

@@ -52,7 +52,7 @@ public class GuardianTests
 	[Fact]
 	public void AKillAddsItsPointsAndPulsesTheScoreLabel()
 	{
-		var player = Play.Game(timer: 30);
+		Play.Game(timer: 30);
 		Play.Spawn("Enemy/Minion01", 0, -1);
 		Play.Tap(0, 0);
 		Host.Run(0.1f);
