@@ -2,7 +2,8 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Splits into three small minions when killed by any cause, including the global kill flag.
+/// Splits into three small minions when killed by any cause but the crystal, including the global
+/// kill flag.
 /// </summary>
 public class MinionAI04:MonoBehaviour{
 	private Crystal crystal;
@@ -54,7 +55,7 @@ public class MinionAI04:MonoBehaviour{
 			// Reaching the crystal costs 4 HP, matching the three small ones plus itself it would
 			// otherwise release.
 			GameControl.crystalHP-=4;
-			Dead ();
+			Dead (false);
 		}
 
 		//bump player
@@ -73,7 +74,7 @@ public class MinionAI04:MonoBehaviour{
         }
     }
 
-    void Dead()
+    void Dead(bool split = true)
     {
         GameControl.score++;
         FeedbackControl.scoreFeedback = true;
@@ -87,9 +88,12 @@ public class MinionAI04:MonoBehaviour{
         Vector2 dividePos01 = new Vector2(Random.Range(transform.position.x - setSplitRange, transform.position.x + setSplitRange), Random.Range(transform.position.y + 0.3f, transform.position.y + setSplitRange));
         Vector2 dividePos02 = new Vector2(Random.Range(transform.position.x - setSplitRange, transform.position.x + setSplitRange), Random.Range(transform.position.y + 0.3f, transform.position.y + setSplitRange));
         Vector2 dividePos03 = new Vector2(Random.Range(transform.position.x - setSplitRange, transform.position.x + setSplitRange), Random.Range(transform.position.y + 0.3f, transform.position.y + setSplitRange));
-        Instantiate(minion04Small, dividePos01, Quaternion.identity);
-        Instantiate(minion04Small, dividePos02, Quaternion.identity);
-        Instantiate(minion04Small, dividePos03, Quaternion.identity);
+        if (split)
+        {
+            Instantiate(minion04Small, dividePos01, Quaternion.identity);
+            Instantiate(minion04Small, dividePos02, Quaternion.identity);
+            Instantiate(minion04Small, dividePos03, Quaternion.identity);
+        }
 
         Destroy(gameObject);
     }

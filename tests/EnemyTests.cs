@@ -177,6 +177,16 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void Minion04ReachingTheCrystalPaysForItsPiecesAndReleasesNone()
+	{
+		Play.Game();
+		Play.Spawn("Enemy/Minion04", 1, -3.5f);
+		Host.Run(0.3f);
+		Assert.Equal(1, GameControl.score);
+		Assert.Equal(0, Play.Count("Minion04(Small)(Clone)"));
+	}
+
+	[Fact]
 	public void Minion05WaitsThenRamsTheCrystalAndExplodes()
 	{
 		Play.Game();
