@@ -7,6 +7,7 @@ public class FeedbackControl : MonoBehaviour {
 	public static bool scoreFeedback;
 	Transform scoreTransform;
 	float timer;
+	float timeScaleTimer;
 
 
 	// Update is called once per frame
@@ -32,8 +33,6 @@ public class FeedbackControl : MonoBehaviour {
 			transform.DOShakePosition(0.5f, 0.5f, 50, 90, false);
 		}
 
-		// Both this snap-back and the timeScale reset below share timer, so when both run in the
-		// same frame each one advances it.
 		if (transform.position != new Vector3(0, 0, -10)){
 			timer += Time.deltaTime;
 			if (timer >= 0.3f){
@@ -42,6 +41,8 @@ public class FeedbackControl : MonoBehaviour {
 				// is still playing.
 				transform.position = new Vector3(0, 0, -10);
 			}
+		} else {
+			timer = 0;
 		}
 
 		if (scoreFeedback){
@@ -53,11 +54,13 @@ public class FeedbackControl : MonoBehaviour {
 		// A slowed or paused timeScale is restored to 1 after 0.3 s of scaled time. With timeScale
 		// at 0, deltaTime is 0 and this never fires.
 		if (Time.timeScale != 1) {
-			timer += Time.deltaTime;
-			if (timer >= 0.3f) {
-				timer = 0;
+			timeScaleTimer += Time.deltaTime;
+			if (timeScaleTimer >= 0.3f) {
+				timeScaleTimer = 0;
 				Time.timeScale = 1;
 			}
+		} else {
+			timeScaleTimer = 0;
 		}
 
 
