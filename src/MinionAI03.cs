@@ -77,8 +77,7 @@ public class MinionAI03:MonoBehaviour
         {
             Dead();
         }
-
-        if (GameControl.allMinionIsDead)
+        else if (GameControl.allMinionIsDead)
         {
             Dead();
         }
