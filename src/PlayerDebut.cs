@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class PlayerDebut : MonoBehaviour
 {
-    private CircleCollider2D cirlceCollider2D;
+    private CircleCollider2D circleCollider2D;
     private TweenPosition debutTween;
     public GameObject debutParticle01;
     public GameObject debutParticle02;
 
     void Start()
     {
-        cirlceCollider2D = GetComponent<CircleCollider2D>();
+        circleCollider2D = GetComponent<CircleCollider2D>();
         debutTween = GetComponent<TweenPosition>();
 
         StartCoroutine(Debut());
@@ -23,7 +23,7 @@ public class PlayerDebut : MonoBehaviour
     {
         // Starts 0.05 s before the tween ends, so the landing effects line up with the touchdown.
         yield return new WaitForSeconds(debutTween.duration+ debutTween.delay - 0.05f);
-        cirlceCollider2D.enabled = true;
+        circleCollider2D.enabled = true;
         debutParticle02.SetActive(true);
         FeedbackControl.shakeCamera = 3;
         MusicControl.seCall = 2;

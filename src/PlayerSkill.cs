@@ -10,8 +10,8 @@ public class PlayerSkill : MonoBehaviour
     public string path2 = string.Empty;
     public int setPlayerNumber;
     public float setLv1Cooldown = 120;
-    private GameObject creatSomething;
-    private GameObject creatSomething2;
+    private GameObject createSomething;
+    private GameObject createSomething2;
     private bool isReady = true;
     private float timer;
     private UISprite uiSprite;
@@ -20,10 +20,10 @@ public class PlayerSkill : MonoBehaviour
     void Start()
     {
         if(path != string.Empty)
-            creatSomething = Resources.Load<GameObject>(path);
+            createSomething = Resources.Load<GameObject>(path);
 
         if(path2 != string.Empty)
-            creatSomething2 = Resources.Load<GameObject>(path2);
+            createSomething2 = Resources.Load<GameObject>(path2);
 
         uiSprite = GetComponent<UISprite>();
         boxCollider2D = GetComponent<BoxCollider2D>();
@@ -79,10 +79,10 @@ public class PlayerSkill : MonoBehaviour
     {
         isReady = false;
 
-        if (creatSomething != null)
-            Instantiate(creatSomething, transform.position, Quaternion.identity);
+        if (createSomething != null)
+            Instantiate(createSomething, transform.position, Quaternion.identity);
 
-        if (creatSomething2 != null)
-            Instantiate(creatSomething2, transform.position, Quaternion.identity);
+        if (createSomething2 != null)
+            Instantiate(createSomething2, transform.position, Quaternion.identity);
     }
 }
