@@ -178,10 +178,10 @@ public class EnemyLair : MonoBehaviour {
 				EnemyProduce04 ();
 			}
 			if (GameControl.enemyTimer % 90 == 0) {
-				EnemyProduce05 ();
+				EnemyProduce06 ();
 			}
 			if (GameControl.enemyTimer % 110 == 0) {
-				EnemyProduce06 ();
+				EnemyProduce03Lv2 ();
 			}
 		} else if (GameControl.enemyTimer > 3500 && GameControl.enemyTimer <= 4200) {
 			print ("2-2");
@@ -195,10 +195,10 @@ public class EnemyLair : MonoBehaviour {
 				EnemyProduce04 ();
 			}
 			if (GameControl.enemyTimer % 85 == 0) {
-				EnemyProduce05 ();
+				EnemyProduce06 ();
 			}
 			if (GameControl.enemyTimer % 100 == 0) {
-				EnemyProduce06 ();
+				EnemyProduce03Lv2 ();
 			}
 		} else if (GameControl.enemyTimer > 4200 && GameControl.enemyTimer <= 5100) {
 			print ("2-3");
@@ -215,10 +215,10 @@ public class EnemyLair : MonoBehaviour {
 				EnemyProduce04 ();
 			}
 			if (GameControl.enemyTimer % 80 == 0) {
-				EnemyProduce05 ();
+				EnemyProduce06 ();
 			}
 			if (GameControl.enemyTimer % 90 == 0) {
-				EnemyProduce06 ();
+				EnemyProduce03Lv2 ();
 			}
 		} else if (GameControl.enemyTimer == 5129) {
 			GameControl.allMinionIsDead = true;
@@ -235,13 +235,13 @@ public class EnemyLair : MonoBehaviour {
 				EnemyProduce04 ();
 			}
 			if (GameControl.enemyTimer % 70 == 0) {
-				EnemyProduce05 ();
-			}
-			if (GameControl.enemyTimer % 85 == 0) {
 				EnemyProduce06 ();
 			}
+			if (GameControl.enemyTimer % 85 == 0) {
+				EnemyProduce03Lv2 ();
+			}
 			if (GameControl.enemyTimer % 100 == 0) {
-				EnemyProduce08 ();
+				EnemyProduce07 ();
 			}
 		} else if (GameControl.enemyTimer > 5700 && GameControl.enemyTimer <= 6500) {
 			print ("3-2");
@@ -252,13 +252,13 @@ public class EnemyLair : MonoBehaviour {
 				EnemyProduce04 ();
 			}
 			if (GameControl.enemyTimer % 80 == 0) {
-				EnemyProduce05 ();
-			}
-			if (GameControl.enemyTimer % 90 == 0) {
 				EnemyProduce06 ();
 			}
+			if (GameControl.enemyTimer % 90 == 0) {
+				EnemyProduce03Lv2 ();
+			}
 			if (GameControl.enemyTimer % 80 == 0) {
-				EnemyProduce08 ();
+				EnemyProduce07 ();
 			}
 		} else if (GameControl.enemyTimer > 6500 && GameControl.enemyTimer <= 999999) {
 			print ("3-3");
@@ -275,13 +275,13 @@ public class EnemyLair : MonoBehaviour {
 				EnemyProduce04 ();
 			}
 			if (GameControl.enemyTimer % 70 == 0) {
-				EnemyProduce05 ();
-			}
-			if (GameControl.enemyTimer % 80 == 0) {
 				EnemyProduce06 ();
 			}
 			if (GameControl.enemyTimer % 80 == 0) {
-				EnemyProduce08 ();
+				EnemyProduce03Lv2 ();
+			}
+			if (GameControl.enemyTimer % 80 == 0) {
+				EnemyProduce07 ();
 			}
 		} else if (GameControl.enemyTimer > 999999) {
 			Debug.Log ("Test Mode");
@@ -295,10 +295,10 @@ public class EnemyLair : MonoBehaviour {
 	void Boss02Stage(){
 		stageTimer++;
 		if (stageTimer % 30 == 0){
-			EnemyProduce06();
+			EnemyProduce03Lv2();
 		}
 		if (stageTimer % 40 == 0){
-			EnemyProduce07();
+			EnemyProduce05();
 		}
 	}
 
@@ -350,10 +350,7 @@ public class EnemyLair : MonoBehaviour {
 		} 
 	}
 
-	/// <summary>
-	/// Despite its number, this spawns minion06 and not minion05.
-	/// </summary>
-	void EnemyProduce05(){
+	void EnemyProduce06(){
 		int a = Random.Range (0, 3);
 		if (a == 0){
 			Instantiate(minion06, new Vector2(Random.Range(-1.8f, 1.8f), 4f), Quaternion.identity);
@@ -364,7 +361,7 @@ public class EnemyLair : MonoBehaviour {
 		} 
 	}
 
-	void EnemyProduce06(){
+	void EnemyProduce03Lv2(){
 		int a = Random.Range (0, 2);
 		if (a == 0){
 			Instantiate(minion03Lv2, new Vector2(-2.25f, Random.Range(2f, 3f)), Quaternion.identity);
@@ -373,7 +370,7 @@ public class EnemyLair : MonoBehaviour {
 		} 
 	}
 
-	void EnemyProduce07(){
+	void EnemyProduce05(){
 		int a = Random.Range (0, 2);
 		if (a == 0){
 			// Random.Range on floats accepts a reversed range, so this still yields x between -2
@@ -384,7 +381,7 @@ public class EnemyLair : MonoBehaviour {
 		} 
 	}
 
-	void EnemyProduce08(){
+	void EnemyProduce07(){
 		int a = Random.Range (0, 3);
 		if (a == 0){
 			Instantiate(minion07, new Vector2(Random.Range(-2.4f, 2.4f), 4.6f), Quaternion.identity);
