@@ -190,7 +190,7 @@ public class BossAI01 : MonoBehaviour {
 		yield return new WaitForSeconds(setDoTweenFixTime);
 		// Restores unit scale after the shake, because overlapping shake tweens can leave it
 		// distorted.
-		transform.localScale = new Vector3(1f, 1f, 1f);
+		transform.localScale = Vector3.one;
 	}
 
 	void OnTriggerStay2D(Collider2D obj){

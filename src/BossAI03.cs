@@ -135,7 +135,7 @@ public class BossAI03 : MonoBehaviour {
 	IEnumerator FixedDoTween(){
 		
 		yield return new WaitForSeconds(setDoTweenFixTime);
-		transform.localScale = new Vector3(1f, 1f, 1f);
+		transform.localScale = Vector3.one;
 	}
 	
 	void OnTriggerStay2D(Collider2D obj){

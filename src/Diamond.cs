@@ -67,9 +67,9 @@ public class Diamond : MonoBehaviour {
 			if((player.transform.position - transform.position).sqrMagnitude <= setDistance * setDistance || attracting){
 				
 				attracting = true;
-				// 0.02 matches the default fixed timestep. At rate 1, t reaches 1 after 50 steps
-				// (about 1 s) and the diamond sits on the player.
-				attractTime += setIncrementRateOneSecTime * 0.02f;
+				// In FixedUpdate deltaTime is the fixed step, 0.02 s by default. At rate 1, t reaches 1
+				// after 50 steps (about 1 s) and the diamond sits on the player.
+				attractTime += setIncrementRateOneSecTime * Time.deltaTime;
 				transform.position = new Vector2(Mathf.Lerp(transform.position.x, player.transform.position.x, attractTime), 
 												 Mathf.Lerp(transform.position.y, player.transform.position.y, attractTime));
 			}

@@ -48,7 +48,7 @@ public class FeedbackControl : MonoBehaviour {
 		if (scoreFeedback){
 			scoreFeedback = false;
 			scoreTransform.DOShakeScale(0.15f, 2.0f, 5, 90);
-			scoreTransform.DOScale(new Vector3(1f, 1f, 1f), 0.15f);
+			scoreTransform.DOScale(Vector3.one, 0.15f);
 		}
 
 		// A slowed or paused timeScale is restored to 1 after 0.3 s of scaled time. With timeScale

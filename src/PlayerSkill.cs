@@ -64,7 +64,7 @@ public class PlayerSkill : MonoBehaviour
             // Runs after the reset, so on the frame the cooldown ends the fill becomes 0 and then
             // shows full as ready on the next frame.
             uiSprite.fillAmount = timer / setLv1Cooldown;
-            uiSprite.color = new Color(1f, 1f, 1f, 1f);
+            uiSprite.color = Color.white;
             boxCollider2D.enabled = false;
         }
         else

@@ -71,7 +71,7 @@ namespace UnityEngine
 
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
-		internal static Color white { get { return new Color(1, 1, 1, 1); } }
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
 
 		internal static Color Lerp(Color from, Color to, float t)
 		{
