@@ -17,7 +17,7 @@ public class Diamond : MonoBehaviour {
 	private float attractTime = 0f;
 	private Transform player;
 	private float dis = 0f;
-	private Vector2 v2;
+	private Vector2 scatterTarget;
 	private float motionTime = 0f;
 	private BoxCollider2D boxCollider2D;
 	private GameObject getDiamond;
@@ -42,7 +42,7 @@ public class Diamond : MonoBehaviour {
 		}
 
 		// Scatter target is a random point within one unit of the spawn on each axis.
-		v2 = new Vector2(Random.Range(transform.position.x - 1f, transform.position.x + 1f), Random.Range(transform.position.y - 1f, transform.position.y + 1f));
+		scatterTarget = new Vector2(Random.Range(transform.position.x - 1f, transform.position.x + 1f), Random.Range(transform.position.y - 1f, transform.position.y + 1f));
 
 		// The collider stays off until here, so a diamond can't be collected while it is still
 		// scattering.
@@ -77,7 +77,7 @@ public class Diamond : MonoBehaviour {
 		else{
 			if(motionTime <= 1f){
 				motionTime += Time.deltaTime * 0.5f;
-				transform.position = new Vector2(Mathf.Lerp(transform.position.x, v2.x, motionTime), Mathf.Lerp(transform.position.y, v2.y, motionTime));
+				transform.position = new Vector2(Mathf.Lerp(transform.position.x, scatterTarget.x, motionTime), Mathf.Lerp(transform.position.y, scatterTarget.y, motionTime));
 			}
 		}
 	}
